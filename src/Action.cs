@@ -296,8 +296,7 @@ namespace JalveVex.Windows.Actions
 				{
 				mnemonicIndex			= theText.IndexOf('&', i);
 
-				// A lone '&' at the end has nothing after it to remove, so it is treated as not
-				// found.
+				// A lone '&' at the end marks no letter, so it is treated as not found.
 				if (mnemonicIndex == theText.Length - 1)
 					{
 					mnemonicIndex		= -1;
@@ -316,7 +315,7 @@ namespace JalveVex.Windows.Actions
 			if (mnemonicIndex >= 0)
 				{
 				result					= new System.Text.StringBuilder(theText);
-				result.Remove(mnemonicIndex, 2);
+				result.Remove(mnemonicIndex, 1);
 				return result.ToString();
 				}
 
