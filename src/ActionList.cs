@@ -93,6 +93,9 @@ namespace JalveVex.Windows.Actions
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			// Disposed handlers, such as an ActionListToolTip's, run while the actions still stand.
+			base.Dispose(disposing);
+
 			if (disposing)
 				{
 				ActionCore.Manager.UnregisterActionList(this);
@@ -105,8 +108,6 @@ namespace JalveVex.Windows.Actions
 
 				this._imageList	= null;
 				}
-			
-			base.Dispose(disposing);
 		}
 		
 		internal void FireActionChanged(Action action, ActionChangingType changingType)
