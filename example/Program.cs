@@ -46,18 +46,8 @@ namespace JalveVex.Windows.Actions.Example
 			MenuItem file=new MenuItem("&File");
 			MenuItem view=new MenuItem("&View");
 			Menu=new MainMenu(new MenuItem[] {file,view});
-			foreach(Action action in new Action[] {newAction,open,save,exit})
-			{
-				MenuItem item=new MenuItem();
-				file.MenuItems.Add(item);
-				actionList.SetAction(item,action);
-			}
-			foreach(Action action in new Action[] {bold,left,center,right})
-			{
-				MenuItem item=new MenuItem();
-				view.MenuItems.Add(item);
-				actionList.SetAction(item,action);
-			}
+			AddItems(file,new Action[] {newAction,open,save,exit});
+			AddItems(view,new Action[] {bold,left,center,right});
 
 			ToolBar toolBar=new ToolBar();
 			toolBar.ShowToolTips=true;
@@ -92,6 +82,16 @@ namespace JalveVex.Windows.Actions.Example
 			action.Execute+=new ActionExecuteEventHandler(WriteExecute);
 			actionList.Actions.Add(action);
 			return action;
+		}
+
+		private void AddItems(MenuItem menu, Action[] actions)
+		{
+			foreach(Action action in actions)
+			{
+				MenuItem item=new MenuItem();
+				menu.MenuItems.Add(item);
+				actionList.SetAction(item,action);
+			}
 		}
 
 		private void Place(Control control, Action action)

@@ -22,9 +22,10 @@ namespace JalveVex.ComponentModel
 		public int Add(IComponent value)
 		{
 			_container.Add(value);
-			for(int i=0;i<Count;i++)
+			ComponentCollection components=_container.Components;
+			for(int i=0;i<components.Count;i++)
 			{
-				if(this[i]==value)
+				if(components[i]==value)
 				{
 					return i;
 				}
