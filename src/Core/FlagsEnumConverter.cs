@@ -24,9 +24,10 @@ namespace JalveVex.Core
 			PropertyDescriptorCollection result=new PropertyDescriptorCollection(null);
 			foreach(object flag in Enum.GetValues(EnumType))
 			{
-				if(Convert.ToInt64(flag)!=0)
+				long bits=Convert.ToInt64(flag);
+				if(bits!=0)
 				{
-					result.Add(new FlagPropertyDescriptor(context,EnumType,flag.ToString(),Convert.ToInt64(flag)));
+					result.Add(new FlagPropertyDescriptor(context,EnumType,flag.ToString(),bits));
 				}
 			}
 			return result;
