@@ -14,6 +14,7 @@ namespace JalveVex.Windows.Actions.Tests
 		private int _updatesBeforeList;
 		private bool _disposed;
 		private Form _form;
+		private Timer _timer;
 
 		[Fact]
 		public void ExecuteActionRunsHandlersWithActionAndSender()
@@ -88,6 +89,7 @@ namespace JalveVex.Windows.Actions.Tests
 				_form.Shown+=new EventHandler(PressKeys);
 
 				Application.Run(_form);
+				_timer.Dispose();
 
 				Assert.Equal(new object[] {Keys.Control|Keys.O,Keys.F3},senders.ToArray());
 			}
@@ -96,10 +98,10 @@ namespace JalveVex.Windows.Actions.Tests
 		private void PressKeys(object sender, EventArgs e)
 		{
 			Process.Start("xdotool","windowfocus --sync "+_form.Handle.ToInt64()+" key ctrl+o F3").WaitForExit();
-			Timer timer=new Timer();
-			timer.Interval=10000;
-			timer.Tick+=new EventHandler(CloseForm);
-			timer.Start();
+			_timer=new Timer();
+			_timer.Interval=10000;
+			_timer.Tick+=new EventHandler(CloseForm);
+			_timer.Start();
 		}
 
 		protected override void RecordSender(object sender, ActionExecuteEventArgs e)
