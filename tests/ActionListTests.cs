@@ -86,18 +86,21 @@ namespace JalveVex.Windows.Actions.Tests
 				Shortcut f3=new Shortcut();
 				f3.Keys=Keys.F3;
 				open.SecondaryShortcuts.Add(f3);
+				Shortcut alt=new Shortcut();
+				alt.Keys=Keys.Alt|Keys.O;
+				open.SecondaryShortcuts.Add(alt);
 				_form.Shown+=new EventHandler(PressKeys);
 
 				Application.Run(_form);
 				_timer.Dispose();
 
-				Assert.Equal(new object[] {Keys.Control|Keys.O,Keys.F3},senders.ToArray());
+				Assert.Equal(new object[] {Keys.Control|Keys.O,Keys.F3,Keys.Alt|Keys.O},senders.ToArray());
 			}
 		}
 
 		private void PressKeys(object sender, EventArgs e)
 		{
-			Process.Start("xdotool","windowfocus --sync "+_form.Handle.ToInt64()+" key ctrl+o F3").WaitForExit();
+			Process.Start("xdotool","windowfocus --sync "+_form.Handle.ToInt64()+" key ctrl+o F3 alt+o").WaitForExit();
 			_timer=new Timer();
 			_timer.Interval=10000;
 			_timer.Tick+=new EventHandler(CloseForm);
@@ -107,7 +110,7 @@ namespace JalveVex.Windows.Actions.Tests
 		protected override void RecordSender(object sender, ActionExecuteEventArgs e)
 		{
 			base.RecordSender(sender,e);
-			if(_form!=null&&senders.Count==2)
+			if(_form!=null&&senders.Count==3)
 			{
 				_form.Close();
 			}

@@ -12,6 +12,7 @@ namespace JalveVex.Windows.Actions.Internals
 	internal sealed class ActionListManager: DisposableBase, IMessageFilter
 	{
 		private const int			WM_KEYDOWN	= 0x0100;
+		private const int			WM_SYSKEYDOWN	= 0x0104;
 
 		private readonly ArrayList	_actionLists = new ArrayList();
 
@@ -74,7 +75,8 @@ namespace JalveVex.Windows.Actions.Internals
 			
 			if (this.DisposableState == DisposableState.Alive)
 				{
-				if (m.Msg == WM_KEYDOWN)
+				// Keys held with Alt come as WM_SYSKEYDOWN.
+				if (m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN)
 					{
 					foreach (ActionList actionList in this._actionLists)
 						{
