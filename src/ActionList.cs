@@ -106,7 +106,7 @@ namespace JalveVex.Windows.Actions
 					this._actions = null;
 					}
 
-				this._imageList	= null;
+				this.ImageList	= null;
 				}
 		}
 		
