@@ -51,6 +51,19 @@ namespace JalveVex.Windows.Actions.Tree
 		}
 
 		/// <summary>
+		/// Disposes the sub folders and actions that the folder holds.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+			{
+				components.Dispose();
+				components2.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
 		/// Only valid for a folder sited in a container. A folder built with the parameterless
 		/// constructor has no Container.
 		/// </summary>

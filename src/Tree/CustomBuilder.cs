@@ -65,6 +65,19 @@ namespace JalveVex.Windows.Actions.Tree
 			components = new System.ComponentModel.Container();
 		}
 
+		/// <summary>
+		/// Disposes the folders that the builder holds.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				{
+				this.components.Dispose();
+				}
+
+			base.Dispose(disposing);
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public BuildingFolderCollection Folders
 		{
