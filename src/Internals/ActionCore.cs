@@ -1,82 +1,99 @@
 using System;
-using System.ComponentModel.Design;
+using System.Runtime.InteropServices;
+
 
 namespace JalveVex.Windows.Actions.Internals
 {
-	internal sealed class ActionExecutor
-	{
-		/// <summary>
-		/// Keyed by the link's hash code, which travels in the posted message and is used to find
-		/// the link again.
-		/// </summary>
-		private readonly System.Collections.Hashtable _executionHash = new System.Collections.Hashtable();
-
-		internal ActionExecutor(){}
-
-		public void ActionLinkDisposed(ActionLink link)
-		{
-			UnregisterForLazyExecution(link);
-		}
-
-		public void ExecuteLink(ActionLink link,bool lazy)
-		{
-			if(lazy)
-			{
-				RegisterForLazyExecution(link);
-				return;
-			}
-			link.PerformExecute();
-		}
-
-		/// <summary>
-		/// The link may be disposed between posting and delivery; its entry is then gone and
-		/// nothing runs. Entries are not removed after running; they stay until the link is
-		/// disposed.
-		/// </summary>
-		public void PerformLazyLinkExecute(int hashCode)
-		{
-			//Перестрахуемся
-			ActionLink link=(ActionLink)_executionHash[hashCode];
-			if(link!=null)
-			{
-				link.PerformExecute();
-			}
-		}
-
-		private void RegisterForLazyExecution(ActionLink link)
-		{
-			_executionHash[link.GetHashCode()]=link;
-			// The hash code goes in the first message parameter, so the ActionMessage handler can
-			// pass it to PerformLazyLinkExecute.
-			ActionCore.PostMessage(System.IntPtr.Zero,ActionCore.ActionMessage,new System.IntPtr(link.GetHashCode()),new System.IntPtr(0));
-		}
-
-		private void UnregisterForLazyExecution(ActionLink link)
-		{
-			_executionHash.Remove(link.GetHashCode());
-		}
-	}
-
 	/// <summary>
-	/// Creating an instance installs the standard component-to-link-type mappings in the link
-	/// factory.
+	/// Summary description for ActionCore.
 	/// </summary>
-	internal sealed class StandardActionLinkRegistrar
+	public sealed class ActionCore
 	{
-		public StandardActionLinkRegistrar()
-		{
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.Control),typeof(ControlActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.TextBoxBase),typeof(TextControlActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.ButtonBase),typeof(ButtonBaseActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.CheckBox),typeof(CheckBoxActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.RadioButton),typeof(RadioButtonActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.MenuItem),typeof(MenuItemActionLink));
-			ActionCore.LinkFactory.RegisterActionLink(typeof(System.Windows.Forms.ToolBarButton),typeof(ToolBarButtonActionLink));
-		}
-	}
+		/// <summary>
+		/// Name of a window message registered process-wide, used to post deferred link executions
+		/// to the message loop.
+		/// </summary>
+		private const string							ActionMessageString		= "{B699576D-54A5-4528-9D47-4A8C9C8FC204}";
+		private static readonly int						_actionMessage;	
+		private static readonly ActionExecutor			_executor;
+		private static readonly ActionLinkFactory		_linkFactory;
+		private static ActionListManager				_man;
+	
+		[DllImport("USER32.DLL",EntryPoint="PostMessageA",ExactSpelling=true,CharSet=CharSet.Ansi,SetLastError=true,CallingConvention=CallingConvention.StdCall)]
+		internal static extern bool PostMessage(IntPtr hWnd, int msg,IntPtr wParam, IntPtr lParam);
+		
+		[DllImport("USER32.DLL",EntryPoint="RegisterWindowMessageA",ExactSpelling=true,CharSet=CharSet.Ansi,SetLastError=true,CallingConvention=CallingConvention.StdCall)]
+		internal static extern int RegisterWindowMessage(string lpString);
 
-	public sealed class NamespaceDoc
-	{
-		private NamespaceDoc(){}
+		static ActionCore()
+		{
+			_actionMessage					= ActionCore.RegisterWindowMessage(ActionMessageString);
+			_executor						= new ActionExecutor();
+			_linkFactory					= new ActionLinkFactory();
+			_man							= null;
+			// Creating the registrar fills the link factory with the standard control-to-link
+			// mappings.
+			new StandardActionLinkRegistrar();
+		}
+
+		private ActionCore()
+		{
+		}
+
+		/// <summary>
+		/// Clears _man before disposing it so the Manager getter builds a fresh manager when a list
+		/// registers again.
+		/// </summary>
+		internal static void DisposeGlobals()
+		{
+			ActionListManager man	= _man;
+			
+			_man					= null;
+			
+			man.Dispose();
+			man						= null;
+
+			GC.Collect();
+		}
+		
+		internal static int ActionMessage
+		{
+			get
+			{
+				return _actionMessage;
+			}
+		}
+
+		internal static ActionExecutor Executor
+		{
+			get
+			{
+				return _executor;
+			}
+		}
+
+		public static ActionLinkFactory LinkFactory
+		{
+			get
+			{
+				return _linkFactory;
+			}
+		}
+
+		/// <summary>
+		/// Created lazily; it may be recreated after DisposeGlobals.
+		/// </summary>
+		internal static ActionListManager Manager
+		{
+			get
+			{
+				if (_man == null)
+					{
+					_man				= new ActionListManager();
+					}
+
+				return _man;
+			}
+		}
 	}
 }

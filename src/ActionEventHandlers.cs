@@ -14,16 +14,4 @@ namespace JalveVex.Windows.Actions
 	/// Represents the method that will handle the ActionChanged event of an ActionList.
 	/// </summary>
 	public delegate void ActionChangedEventHandler(object sender, ActionChangedEventArgs e);
-	/// <summary>
-	/// Specifies the kind of change made to an action in an ActionList.
-	/// </summary>
-	public enum ActionChangingType
-	{
-		/// <summary>
-		/// Only Removed makes the tooltip sync clear text; Added and Modified both set it.
-		/// </summary>
-		Added,
-		Modified,
-		Removed
-	}
 }

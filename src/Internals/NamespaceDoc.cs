@@ -1,0 +1,7 @@
+namespace JalveVex.Windows.Actions.Internals
+{
+	public sealed class NamespaceDoc
+	{
+		private NamespaceDoc(){}
+	}
+}
