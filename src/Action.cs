@@ -558,12 +558,12 @@ namespace JalveVex.Windows.Actions
 				}
 			else if (this._secondaryShortcuts != null)
 				{
-				ShortcutCollection.ShortcutEnumerator tableShortcutEnumerator	= this._secondaryShortcuts.GetEnumerator();
-				while (tableShortcutEnumerator.MoveNext())
+				ShortcutCollection.ShortcutEnumerator enumerator	= this._secondaryShortcuts.GetEnumerator();
+				while (enumerator.MoveNext())
 					{
-					Shortcut shrt= (Shortcut) tableShortcutEnumerator.Current;
+					Shortcut secondaryShortcut= enumerator.Current;
 					
-					if (!shrt.Empty && shortcut == shrt.Keys)
+					if (!secondaryShortcut.Empty && shortcut == secondaryShortcut.Keys)
 						{
 						this.ExecuteAction(shortcut);
 						handled						= true;

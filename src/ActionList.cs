@@ -145,7 +145,7 @@ namespace JalveVex.Windows.Actions
 				
 				while (enumerator.MoveNext())
 					{
-					Action action	= (Action) enumerator.Current;
+					Action action	= enumerator.Current;
 
 					if (action.IsLinkedTo(target))
 						{
@@ -214,7 +214,7 @@ namespace JalveVex.Windows.Actions
 			ActionCollection.ActionEnumerator enumerator	= this._actions.GetEnumerator();
 			while(enumerator.MoveNext())
 				{
-				Action action						= (Action) enumerator.Current;
+				Action action						= enumerator.Current;
 				
 				if (action.Enabled)
 					{
@@ -238,7 +238,7 @@ namespace JalveVex.Windows.Actions
 			ActionCollection.ActionEnumerator enumerator	= this._actions.GetEnumerator();
 			while(enumerator.MoveNext())
 				{
-				Action action						= (Action) enumerator.Current;
+				Action action						= enumerator.Current;
 				
 				action.UpdateAction();
 				}
@@ -249,7 +249,7 @@ namespace JalveVex.Windows.Actions
 			ActionCollection.ActionEnumerator enumerator	= this._actions.GetEnumerator();
 			while(enumerator.MoveNext())
 				{
-				Action action						= (Action) enumerator.Current;
+				Action action						= enumerator.Current;
 				
 				action.UpdateToolTip(toolTip, setText);
 				}
