@@ -26,14 +26,14 @@ namespace JalveVex.Windows.Actions.Internals
 		
 			if (target != null && action != null)
 				{
-				Type tp				= null;
+				Type linkType		= null;
 				Type type			= target.GetType();
 				
 				do
 					{
-					tp				= (Type) _actionLinkHash[type];
+					linkType		= (Type) _actionLinkHash[type];
 					
-					if (tp != null)
+					if (linkType != null)
 						{
 						break;
 						}
@@ -41,9 +41,9 @@ namespace JalveVex.Windows.Actions.Internals
 					type			= type.BaseType;
 					} while (type != null);
 
-				if (tp != null)
+				if (linkType != null)
 					{
-					link			= ActionLink.CreateSpecifiedActionLink(tp, target, action);
+					link			= ActionLink.CreateSpecifiedActionLink(linkType, target, action);
 					}
 				}
 

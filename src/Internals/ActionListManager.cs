@@ -7,7 +7,7 @@ using JalveVex.Core;
 namespace JalveVex.Windows.Actions.Internals
 {
 	/// <summary>
-	/// Summary description for ActionManager.
+	/// Summary description for ActionListManager.
 	/// </summary>
 	internal sealed class ActionListManager: DisposableBase, IMessageFilter
 	{
@@ -95,10 +95,10 @@ namespace JalveVex.Windows.Actions.Internals
 					}
 				else if (m.Msg == ActionCore.ActionMessage)
 					{
-					// WParam carries the index of the deferred execution queued in the executor.
-					int index		= (int) m.WParam;
+					// WParam carries the hash code of the link queued in the executor.
+					int hashCode	= (int) m.WParam;
 					
-					ActionCore.Executor.PerformLazyLinkExecute(index);
+					ActionCore.Executor.PerformLazyLinkExecute(hashCode);
 					handled			= true;
 					}
 				}
