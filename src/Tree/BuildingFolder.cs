@@ -13,7 +13,7 @@ namespace JalveVex.Windows.Actions.Tree
         private BuildingFolderCollection  _subFolders;
 		private string _text=DefaultText;
 		private System.ComponentModel.Container components = null;
-		private System.ComponentModel.Container components2 = null;
+		private System.ComponentModel.Container actionComponents = null;
 
 		public BuildingFolder()
 		{
@@ -41,8 +41,8 @@ namespace JalveVex.Windows.Actions.Tree
 		private void AfterConstruction()
 		{
 			_subFolders=new BuildingFolderCollection(this.components);
-			this.components2 = new System.ComponentModel.Container();
-			_actions=new BuildingActionCollection(this.components2);
+			this.actionComponents = new System.ComponentModel.Container();
+			_actions=new BuildingActionCollection(this.actionComponents);
 		}
 
 		private void InitializeComponent()
@@ -58,7 +58,7 @@ namespace JalveVex.Windows.Actions.Tree
 			if(disposing)
 			{
 				components.Dispose();
-				components2.Dispose();
+				actionComponents.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -84,7 +84,7 @@ namespace JalveVex.Windows.Actions.Tree
 		[Browsable(false)]
 		public System.ComponentModel.IContainer ActionsContainer
 		{
-			get {return components2;}
+			get {return actionComponents;}
 		}
 
 		[Browsable(false)]
