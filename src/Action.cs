@@ -133,7 +133,7 @@ namespace JalveVex.Windows.Actions
 			this._checked						= DefaultChecked;
 			this._visible						= DefaultVisible;
 			this._autoCheck						= false;
-			this._appearanceOptions				= ActionAppearanceOptions.NoToolText;
+			this._appearanceOptions				= DefaultAppearanceOptions;
 			this._shortcut						= new Shortcut();
 			this.changeEventShutUpCount_		= DefaultShutUpCount;
 			this.changeEventPending_			= false;
@@ -646,7 +646,7 @@ namespace JalveVex.Windows.Actions
 
 		[Category("Appearance"),
 		Description("The action appearance options."),
-		DefaultValue(ActionAppearanceOptions.NoToolText)]
+		DefaultValue(DefaultAppearanceOptions)]
 		public ActionAppearanceOptions AppearanceOptions
 		{
 			get
@@ -913,7 +913,7 @@ namespace JalveVex.Windows.Actions
 		}
 
 		/// <summary>
-		/// Gets or sets a value indicating whether the\tassociated controls and menu items are displayed.
+		/// Gets or sets a value indicating whether the associated controls and menu items are displayed.
 		/// </summary>
 		[Category("Behavior"), 
 		Description("A value indicating whether the\tassociated controls and menu items are displayed."),

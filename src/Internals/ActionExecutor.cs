@@ -48,7 +48,7 @@ namespace JalveVex.Windows.Actions.Internals
 			_executionHash[link.GetHashCode()]=link;
 			// The hash code goes in the first message parameter, so the ActionMessage handler can
 			// pass it to PerformLazyLinkExecute.
-			ActionCore.PostMessage(System.IntPtr.Zero,ActionCore.ActionMessage,new System.IntPtr(link.GetHashCode()),new System.IntPtr(0));
+			ActionCore.PostMessage(System.IntPtr.Zero,ActionCore.ActionMessage,new System.IntPtr(link.GetHashCode()),System.IntPtr.Zero);
 		}
 
 		private void UnregisterForLazyExecution(ActionLink link)
