@@ -51,7 +51,6 @@ namespace JalveVex.Windows.Actions.Internals
 			_man					= null;
 			
 			man.Dispose();
-			man						= null;
 
 			GC.Collect();
 		}
